@@ -1,0 +1,10 @@
+namespace Network.Model
+{
+    public enum PrefType
+    {
+        None,
+        Integer,
+        String,
+        Float
+    }
+}
