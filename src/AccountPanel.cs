@@ -113,6 +113,7 @@ public class AccountPanel : MonoBehaviour
         ChangePanel.SetActive(false);
         // The form panels are hidden before the flag is set, so none stays open while busy.
         busy = true;
+        HandleInvokes(() => { ShowRecoveryPanel(); freeBusyFlag(); });
     }
 
     private void freeBusyFlag()
@@ -132,6 +133,7 @@ public class AccountPanel : MonoBehaviour
         SubmitPanel.SetActive(false);
         ChangePanel.SetActive(false);
         busy = true;
+        HandleInvokes(() => { ShowForgotPassPanel(); freeBusyFlag(); });
     }
 
     public void OnSubmitBtnClicked()
@@ -153,6 +155,7 @@ public class AccountPanel : MonoBehaviour
                 SubmitPanel.SetActive(false);
                 ChangePanel.SetActive(false);
                 busy = true;
+                HandleInvokes(() => { ShowSubmitPanel(); freeBusyFlag(); });
                 return;
             }
             RecoverPanel.SetActive(false);
@@ -179,6 +182,7 @@ public class AccountPanel : MonoBehaviour
         SubmitPanel.SetActive(false);
         ChangePanel.SetActive(false);
         busy = true;
+        HandleInvokes(() => { ShowChangePanel(); freeBusyFlag(); });
     }
 
     public void OnDoRecoveryBtnClicked()

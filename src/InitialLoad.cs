@@ -171,7 +171,7 @@ public class InitialLoad : MonoBehaviour
     }
 
     //---------------------------------------------------------------------------------------
-    // RECOVER BUTTON ON CLICKED, hides recover and forgot password panels
+    // RECOVER BUTTON ON CLICKED, hides recover and forgot password panels, then shows recover
     //---------------------------------------------------------------------------------------
     public void OnRecoverBtnClicked()
     {
@@ -183,10 +183,11 @@ public class InitialLoad : MonoBehaviour
 
         RecoverPanel.SetActive(false);
         ForgotPassPanel.SetActive(false);
+        ShowRecoverPanel();
     }
 
     //---------------------------------------------------------------------------------------
-    // FORGOT PASSWORD BUTTON ON CLICKED, hides recover panel
+    // FORGOT PASSWORD BUTTON ON CLICKED, hides recover panel, then shows forgot password
     //---------------------------------------------------------------------------------------
     public void OnForgotPassBtnClickedd()
     {
@@ -197,6 +198,7 @@ public class InitialLoad : MonoBehaviour
 
         ForgotPassPanel.SetActive(false);
         RecoverPanel.SetActive(false);
+        ShowForgetPassPanel();
     }
 
 

@@ -110,6 +110,14 @@ public class LeaderBoard : MonoBehaviour
         // An empty stored token is the sign that this device has not registered yet.
         if (PlayerPrefsX.GetString("token") == "") TryRegister();
 
+        // The leaderboard guide plays on opening until ParisaTut14 marks it seen.
+        if (PlayerPrefsX.GetInt("TutorialLeaderboard") == 0)
+        {
+            ParisaPanel.SetActive(true);
+            ParisaText.text = Talks[_x];
+            Invoke("ParisaTut12", 4);
+        }
+
         WeeklyOn();
     }
 

@@ -13,6 +13,7 @@ public class MayketPay : MonoBehaviour
     private void Awake()
     {
         MyketIAB.init(rsaKey);
+        MyketIAB.purchaseSucceededEvent += SuccessPeyment;
     }
 
     /// <summary>
