@@ -110,9 +110,14 @@ public class LeaderBoard : MonoBehaviour
         // An empty stored token is the sign that this device has not registered yet.
         if (PlayerPrefsX.GetString("token") == "") TryRegister();
 
-        // The leaderboard guide plays on opening until ParisaTut14 marks it seen.
+        // The leaderboard guide plays on opening until ParisaTut14 marks it seen; a board closed
+        // mid-guide starts it again from its first line.
         if (PlayerPrefsX.GetInt("TutorialLeaderboard") == 0)
         {
+            _x = 0;
+            CancelInvoke("ParisaTut12");
+            CancelInvoke("ParisaTut13");
+            CancelInvoke("ParisaTut14");
             ParisaPanel.SetActive(true);
             ParisaText.text = Talks[_x];
             Invoke("ParisaTut12", 4);

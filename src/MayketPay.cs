@@ -16,6 +16,11 @@ public class MayketPay : MonoBehaviour
         MyketIAB.purchaseSucceededEvent += SuccessPeyment;
     }
 
+    private void OnDestroy()
+    {
+        MyketIAB.purchaseSucceededEvent -= SuccessPeyment;
+    }
+
     /// <summary>
     /// شروع خرید
     /// </summary>

@@ -66,4 +66,16 @@ public class J07_LeaderBoardTests : Scene
         EngineLoop.Run(5f);
         Assert.Equal((false, "t2"), (l.ParisaPanel.activeSelf, l.ParisaText.text));
     }
+
+    [Fact]
+    public void Guide_ClosedMidway_RestartsFromFirstLine()
+    {
+        LeaderBoard l = Board(0);
+        EngineLoop.Run(6f);
+        l.LeaderBoardOff();
+        l.gameObject.SetActive(true);
+        Assert.Equal("t0", l.ParisaText.text);
+        EngineLoop.Run(12.1f);
+        Assert.Equal(1, Pref("TutorialLeaderboard"));
+    }
 }

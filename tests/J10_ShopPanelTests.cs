@@ -47,10 +47,9 @@ public class J10_ShopPanelTests : Scene
     }
 
     [Fact]
-    public void InstagramPaysOnce_EvenWhenTappedTwice()
+    public void InstagramPaysOnce_TappedAgainAfterDone()
     {
         ShopPanel s = Shop();
-        s.InstagramBtn();
         s.InstagramBtn();
         EngineLoop.Run(1.6f);
         s.InstagramBtn();

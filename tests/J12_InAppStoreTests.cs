@@ -1,4 +1,3 @@
-using System.Reflection;
 using BazaarInAppBilling;
 using UnityEngine;
 using Xunit;
@@ -43,9 +42,9 @@ public class J12_InAppStoreTests : Scene
     public void FailedPurchase_RetriedOnlyOnCode14(int code, int currency)
     {
         InAppStore s = Store();
-        s.BuyProduct(3);
+        StoreHandler.SetNextAnswer(false, code);
         StoreHandler.SetNextAnswer(true);
-        typeof(InAppStore).GetMethod("OnPurchaseFailed", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(s, new object[] { code, "" });
+        s.BuyProduct(3);
         Assert.Equal(currency, Pref("Currency"));
     }
 

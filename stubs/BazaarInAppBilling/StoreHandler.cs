@@ -1,7 +1,8 @@
 // Stand-in for the Cafe Bazaar in-app billing plugin (store purchases): initialization and price
 // loading succeed; a purchase or an inventory check answers "unpaid" unless a test has set the
-// next answer with StoreHandler.SetNextAnswer.
+// next answers with StoreHandler.SetNextAnswer.
 using System;
+using System.Collections.Generic;
 
 namespace BazaarInAppBilling
 {
@@ -17,9 +18,8 @@ namespace BazaarInAppBilling
 
         private static StoreHandler _instance;
 
-        private static bool _nextPaid;
-        private static int _nextErrorCode;
-        private static string _nextProductId;
+        private static readonly Queue<(bool paid, int errorCode, string productId)> _answers =
+            new Queue<(bool paid, int errorCode, string productId)>();
 
         /// <summary>Created on first access; Reset drops it.</summary>
         public static StoreHandler instance
@@ -35,21 +35,19 @@ namespace BazaarInAppBilling
         public bool validatePurchases;
 
         /// <summary>
-        /// Sets how the next Purchase or CheckInventory call answers; after that one answer it is
-        /// unpaid again. Paid: onSuccess gets a Purchase with productId (default "product" + index).
+        /// Queues how the next Purchase or CheckInventory call answers; with none queued it is
+        /// unpaid. Paid: onSuccess gets a Purchase with productId (default "product" + index).
         /// Not paid: onFail gets errorCode (0 means UnpaidErrorCode).
         /// </summary>
         public static void SetNextAnswer(bool paid, int errorCode = 0, string productId = null)
         {
-            _nextPaid = paid;
-            _nextErrorCode = errorCode;
-            _nextProductId = productId;
+            _answers.Enqueue((paid, errorCode, productId));
         }
 
-        /// <summary>Restores the unpaid answer and drops the instance.</summary>
+        /// <summary>Drops the queued answers and the instance.</summary>
         public static void Reset()
         {
-            SetNextAnswer(false);
+            _answers.Clear();
             _instance = null;
         }
 
@@ -75,10 +73,9 @@ namespace BazaarInAppBilling
 
         private static void Answer(int index, Action<int, string> onFail, Action<Purchase, int> onSuccess)
         {
-            bool paid = _nextPaid;
-            int errorCode = _nextErrorCode == 0 ? UnpaidErrorCode : _nextErrorCode;
-            string productId = _nextProductId ?? "product" + index;
-            SetNextAnswer(false);
+            (bool paid, int errorCode, string productId) = _answers.Count > 0 ? _answers.Dequeue() : (false, 0, null);
+            errorCode = errorCode == 0 ? UnpaidErrorCode : errorCode;
+            productId = productId ?? "product" + index;
 
             if (paid)
                 onSuccess(new Purchase { productId = productId }, index);
