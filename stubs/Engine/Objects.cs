@@ -78,7 +78,11 @@ namespace UnityEngine
             active = value;
             if (value) Activate(before);
             else foreach (GameObject g in before.Where(g => !g.activeInHierarchy))
-                foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().Where(b => b.enabled)) b.Disable();
+                foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>())
+                {
+                    EngineLoop.StopCoroutines(b);
+                    if (b.enabled) b.Disable();
+                }
         }
 
         // Gives Awake and OnEnable to every script of the tree that has just become active.
@@ -194,11 +198,7 @@ namespace UnityEngine
             if (enabled && gameObject.activeInHierarchy && !destroyed) Call("OnEnable");
         }
 
-        internal void Disable()
-        {
-            EngineLoop.StopCoroutines(this);
-            Call("OnDisable");
-        }
+        internal void Disable() => Call("OnDisable");
 
         // Calls a message or an invoked method by name, private ones included, as the engine does.
         internal object Call(string methodName, object arg = null)

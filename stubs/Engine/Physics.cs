@@ -49,7 +49,8 @@ namespace UnityEngine
 
     public static class Physics
     {
-        // The nearest enabled box collider of an active object that the ray meets within maxDistance.
+        // The nearest enabled box collider of an active object that the ray meets within maxDistance;
+        // as in the engine, a box the ray starts inside is not met.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
@@ -59,9 +60,9 @@ namespace UnityEngine
             {
                 if (!box.enabled) continue;
                 Vector3 c = box.transform.position + box.center, h = box.size / 2f;
-                float near = 0f, far = maxDistance;
+                float near = float.MinValue, far = maxDistance;
                 if (!Slab(origin.x, d.x, c.x - h.x, c.x + h.x, ref near, ref far) || !Slab(origin.y, d.y, c.y - h.y, c.y + h.y, ref near, ref far)
-                    || !Slab(origin.z, d.z, c.z - h.z, c.z + h.z, ref near, ref far) || near >= best) continue;
+                    || !Slab(origin.z, d.z, c.z - h.z, c.z + h.z, ref near, ref far) || near < 0f || near >= best) continue;
                 best = near;
                 hitInfo = new RaycastHit { transform = box.transform, distance = near };
             }
