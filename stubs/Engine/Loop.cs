@@ -28,7 +28,6 @@ namespace UnityEngine
         // Runs one frame of the given length (seconds of unscaled time).
         public static void Step(float seconds = 0.02f)
         {
-            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             pressed.Clear();
@@ -75,7 +74,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             pressed.Clear();
             pressedNext.Clear();
-            Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0f;
+            Time.time = Time.deltaTime = 0f;
             Time.timeScale = 1f;
             Quitting = false;
             PlayerPrefs.Clear();
@@ -144,12 +143,11 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float timeScale { get; set; } = 1f;
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { None, Escape }
 
     public static class Input
     {
@@ -159,6 +157,5 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogError(object message) => Console.Error.WriteLine(message);
     }
 }

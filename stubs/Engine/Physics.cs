@@ -44,7 +44,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Transform transform { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public static class Physics
@@ -64,7 +63,7 @@ namespace UnityEngine
                 if (!Slab(origin.x, d.x, c.x - h.x, c.x + h.x, ref near, ref far) || !Slab(origin.y, d.y, c.y - h.y, c.y + h.y, ref near, ref far)
                     || !Slab(origin.z, d.z, c.z - h.z, c.z + h.z, ref near, ref far) || near < 0f || near >= best) continue;
                 best = near;
-                hitInfo = new RaycastHit { transform = box.transform, distance = near };
+                hitInfo = new RaycastHit { transform = box.transform };
             }
             return best < float.MaxValue;
         }
