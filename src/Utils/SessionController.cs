@@ -62,18 +62,9 @@ namespace Utils
             _currentSession.EndTime = TimeController.CurrentTimeMillis();
             PlayerPrefsX.SetString("CurrentSession", JsonConvert.SerializeObject(_currentSession));
 
-            // A missing key reads as empty, which starts a new list.
-            string sessionsJson = PlayerPrefsX.GetString("Sessions");
-            List<Session> sessions = null;
-            if (sessionsJson != "")
-            {
-                sessions = JsonConvert.DeserializeObject<List<Session>>(sessionsJson);
-            }
-
-            if (sessions == null)
-            {
-                sessions = new List<Session>();
-            }
+            // A missing key reads as empty, which deserializes to null and starts a new list.
+            List<Session> sessions = JsonConvert.DeserializeObject<List<Session>>(PlayerPrefsX.GetString("Sessions"))
+                ?? new List<Session>();
 
             sessions.Add(_currentSession);
             PlayerPrefsX.SetString("Sessions", JsonConvert.SerializeObject(sessions));
