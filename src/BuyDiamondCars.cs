@@ -76,6 +76,7 @@ public class BuyDiamondCars : MonoBehaviour
                 LockButtonDailyReward.SetActive(false);
                 BuyButtonDailyReward.SetActive(false);
                 BuyPremiumCar.SetActive(false);
+                GetPremiumCar.SetActive(false);
                 OptionPanelBtn.SetActive(false);
 
                 CarPriceText.text = Car01Price.ToString("N0");
@@ -97,6 +98,7 @@ public class BuyDiamondCars : MonoBehaviour
                 BuyButtonDiamond.SetActive(false);
                 LockCar.SetActive(false);
                 BuyPremiumCar.SetActive(false);
+                GetPremiumCar.SetActive(false);
                 OptionPanelBtn.SetActive(false);
 
                 CarDailyRewardPriceText.text = CarArwardText;
@@ -120,6 +122,7 @@ public class BuyDiamondCars : MonoBehaviour
 
                 LockCar.SetActive(false);
                 BuyPremiumCar.SetActive(false);
+                GetPremiumCar.SetActive(false);
                 OptionPanelBtn.SetActive(false);
 
                 CarPriceText.text = Car03Price.ToString("N0");
@@ -166,9 +169,7 @@ public class BuyDiamondCars : MonoBehaviour
                 OptionPanelBtn.SetActive(false);
 
                 CarPriceText.text = Car01Price.ToString("N0");
-                // The price shown uses Car01Price while affordability is checked against
-                // Car04Price.
-                if (PlayerPrefsX.GetInt("Currency") >= 1 && PlayerPrefsX.GetInt("Diamond") >= Car04Price)
+                if (PlayerPrefsX.GetInt("Currency") >= 1 && PlayerPrefsX.GetInt("Diamond") >= Car01Price)
                 {
                     BuyButtonDiamond.GetComponent<Button>().enabled = true;
                 }
@@ -206,6 +207,7 @@ public class BuyDiamondCars : MonoBehaviour
 
                 LockCar.SetActive(false);
                 BuyPremiumCar.SetActive(false);
+                GetPremiumCar.SetActive(false);
                 OptionPanelBtn.SetActive(false);
 
                 CarPriceText.text = Car04Price.ToString("N0");
@@ -224,6 +226,7 @@ public class BuyDiamondCars : MonoBehaviour
                 LockButtonDailyReward.SetActive(false);
                 BuyButtonDailyReward.SetActive(false);
                 BuyPremiumCar.SetActive(false);
+                GetPremiumCar.SetActive(false);
                 OptionPanelBtn.SetActive(false);
 
                 // The first of these tiers needs the experience at index 3 of the rate table, the
@@ -245,6 +248,7 @@ public class BuyDiamondCars : MonoBehaviour
                 LockButtonDailyReward.SetActive(false);
                 BuyButtonDailyReward.SetActive(false);
                 BuyPremiumCar.SetActive(false);
+                GetPremiumCar.SetActive(false);
                 OptionPanelBtn.SetActive(false);
 
                 if (PlayerPrefsX.GetInt("XP") >= DrivingRatePanel.GetComponent<ProfileDrivingRate>().RateXps[12])

@@ -78,8 +78,11 @@ public class RCC_PoliceCarAI : MonoBehaviour
             PlayerZ = PlayerCar.transform.position.z;
             PoliceZ = gameObject.transform.position.z;
             PoliceY = gameObject.transform.position.y;
-            Heli1Z = Helicopter1.transform.position.z;
-            Heli1Y = Helicopter1.transform.position.y;
+            if (Helicopter1)
+            {
+                Heli1Z = Helicopter1.transform.position.z;
+                Heli1Y = Helicopter1.transform.position.y;
+            }
             if (Helicopter2)
             {
                 Heli2Y = Helicopter2.transform.position.y;
@@ -99,7 +102,7 @@ public class RCC_PoliceCarAI : MonoBehaviour
             i = Mathf.Floor(PoliceZ / 500);
 
             //Check Heli1
-            if (Heli1Y <= 1 && Heli1Z >= PoliceZ && Heli1Z - PoliceZ >= 40)
+            if (Helicopter1 && Heli1Y <= 1 && Heli1Z >= PoliceZ && Heli1Z - PoliceZ >= 40)
             {
                 NearHeli = true;
             }

@@ -222,8 +222,7 @@ public class Tutorial : MonoBehaviour
 	}
 	/// <summary>
 	/// Steers toward the outer side for a time that shrinks as the car gets further from the
-	/// centre, then starts the crash. Exactly x = -2 or x = -4 matches no branch, so the finale
-	/// does not start there.
+	/// centre, then starts the crash.
 	/// </summary>
 	void FinalPart1()
 	{		
@@ -247,7 +246,7 @@ public class Tutorial : MonoBehaviour
 			steer = -1;
 			Invoke("FinalPart2",0.4f);
 		}
-		else if(PlayerX < -2 && PlayerX > -4) //players left
+		else if(PlayerX <= -2 && PlayerX > -4) //players left
 		{			
 			steer = -1;
 			Invoke("FinalPart2",0.1f);

@@ -40,8 +40,8 @@ public class J11_BuyDiamondCarsTests : Scene
     [InlineData("Lagoon(Clone)", 200, 1, true)]
     [InlineData("Divo(Clone)", 299, 1, false)]
     [InlineData("Divo(Clone)", 300, 1, true)]
-    [InlineData("PlymouthRoadRunner(Clone)", 299, 1, false)]
-    [InlineData("PlymouthRoadRunner(Clone)", 300, 1, true)]
+    [InlineData("PlymouthRoadRunner(Clone)", 99, 1, false)]
+    [InlineData("PlymouthRoadRunner(Clone)", 100, 1, true)]
     public void DiamondButton_EnabledOnlyWithEnoughDiamonds(string car, int diamond, int currency, bool buyable)
     {
         BuyDiamondCars b = Controls(car, diamond, currency);
@@ -92,9 +92,12 @@ public class J11_BuyDiamondCarsTests : Scene
         PlayerPrefs.SetInt("PremiumCar03", 1);
         EngineLoop.Step(0.02f);
         Assert.Equal((false, true), (b.BuyPremiumCar.activeSelf, b.GetPremiumCar.activeSelf));
+        b.HR_MainMenu.GetComponent<HR_MainMenuHandler>().currentCar.name = "Megan(Clone)";
+        EngineLoop.Step(0.02f);
+        Assert.Equal((false, true), (b.GetPremiumCar.activeSelf, b.BuyButtonDiamond.activeSelf));
         b.BuyButtonCurrency.SetActive(false);
         EngineLoop.Step(0.02f);
-        Assert.False(b.GetPremiumCar.activeSelf);
+        Assert.False(b.BuyButtonDiamond.activeSelf);
         b.HR_MainMenu.GetComponent<HR_MainMenuHandler>().currentCar.name = "Divo(Clone)";
         b.PremiumCarOptionPanelBtn();
         Assert.Equal((true, false), (b.OptionPanelDivo.activeSelf, b.PremiumCar04Divo.GetComponent<Button>().enabled));

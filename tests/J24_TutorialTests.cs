@@ -136,9 +136,8 @@ public class J24_TutorialTests : Scene
 
     [Theory]
     [InlineData(1f, 1f, -2f)]
-    [InlineData(-3f, -1f, 2f)]
+    [InlineData(-2f, -1f, 2f)]
     [InlineData(5f, -2f, -2f)]
-    [InlineData(-2f, 0f, 0f)]
     public void J24_Finale_SteersOutThenCrashesInSlowMotion(float x, float first, float last)
     {
         Tutorial t = Build();
@@ -149,7 +148,7 @@ public class J24_TutorialTests : Scene
         EngineLoop.Step();
         Assert.Equal(first, Input.steerInput);
         EngineLoop.Run(2f);
-        Assert.Equal((last, x != -2f, x == -2f ? 1f : 0.1f), (Input.steerInput, t.FinalScreen.activeSelf, Time.timeScale));
+        Assert.Equal((last, true, 0.1f), (Input.steerInput, t.FinalScreen.activeSelf, Time.timeScale));
     }
 
     [Fact]

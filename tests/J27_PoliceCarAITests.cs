@@ -8,12 +8,13 @@ public class J27_PoliceCarAITests : Scene
     private RCC_CarControllerV3 Car => ai.GetComponent<RCC_CarControllerV3>();
     private (float, float, float) Inputs => (Car.gasInput, Car.brakeInput, Car.steerInput);
 
-    private void Build(float x, float z, float playerX = 0f, float startFirst = 0f, float rotY = 0f, float heliY = 20f)
+    private void Build(float x, float z, float playerX = 0f, float startFirst = 0f, float rotY = 0f, float heliY = 20f, bool heliActive = true)
     {
         player = new GameObject("Car") { tag = "Player" };
         player.transform.position = new Vector3(playerX, 0f, 100f);
         heli = new GameObject("HelicopterChase1");
         heli.transform.position = new Vector3(0f, heliY, 170f);
+        heli.SetActive(heliActive);
         ai = Make<RCC_PoliceCarAI>(p =>
         {
             p.gameObject.AddComponent<Rigidbody>();
@@ -76,6 +77,16 @@ public class J27_PoliceCarAITests : Scene
         player.transform.position = new Vector3(0f, 0f, playerZ);
         EngineLoop.Run(0.04f);
         Assert.Equal((1f, 0f, 0f), Inputs);
+    }
+
+    [Fact]
+    public void WithoutActiveFirstHelicopter_StillChasesInLane_ThenBlocksAhead()
+    {
+        Build(-1f, 85f, -1f, heliActive: false);
+        Assert.Equal((1f, 0f, 0.8f), Inputs);
+        Police(3f, 120f);
+        EngineLoop.Run(0.04f);
+        Assert.Equal((0f, 5f, -0.8f), Inputs);
     }
 
     [Theory]
