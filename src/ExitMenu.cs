@@ -39,6 +39,7 @@ public class ExitMenu : MonoBehaviour {
 
     public void ClosePanel()
     {
+        CancelInvoke("ChangeState");
         Exitpanel.SetActive(false);
         GameAnalyticsSDK.GameAnalytics.NewDesignEvent("ExitGame:NoBtn");
         ExitPanelOn = false;

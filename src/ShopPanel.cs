@@ -198,6 +198,7 @@ public class ShopPanel : MonoBehaviour
         // happened. Taps after the task is done do nothing.
         if (PlayerPrefsX.GetInt("InstagramItem") != 1)
         {
+            CancelInvoke(nameof(InstagramDone));
             Invoke(nameof(InstagramDone), 1.5f);
         }
     }

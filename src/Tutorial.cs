@@ -422,7 +422,7 @@ public class Tutorial : MonoBehaviour
 		ParisaTutPanel.SetActive(true);
 		// The police car holds its spawn point behind the player until the player passes this z,
 		// so it starts chasing from 200 units back.
-		PoliceCar.GetComponent<Tutorial_PoliceCarAI>().DistanceToStartFirst = PlayerZ - 200;
+		PoliceCar.GetComponent<Tutorial_PoliceCarAI>().DistanceToStartFirst = PlayerCar.transform.position.z - 200;
 		PoliceCar.GetComponent<AudioSource>().enabled = true;
 		// Presses the on-screen brake button until BrakePlayer releases it.
 		Brake.GetComponent<RCC_UIController>().pressing = true;
@@ -443,7 +443,7 @@ public class Tutorial : MonoBehaviour
 	{
 		Sentence1.text = Tut2[0];
 		Sentence2.text = Tut2[1];		
-		PoliceCar.GetComponent<Tutorial_PoliceCarAI>().DistanceToStartFirst = PlayerZ - 200;
+		PoliceCar.GetComponent<Tutorial_PoliceCarAI>().DistanceToStartFirst = PlayerCar.transform.position.z - 200;
 		PoliceCar.GetComponent<AudioSource>().enabled = true;
 		Brake.GetComponent<RCC_UIController>().pressing = true;
 		ParisaTutPanel.SetActive(true);

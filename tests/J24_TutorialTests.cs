@@ -94,6 +94,19 @@ public class J24_TutorialTests : Scene
     }
 
     [Theory]
+    [InlineData("Fail02")]
+    [InlineData("Tut (2)")]
+    public void J24_PoliceStart_UsesPlayerPositionAfterAutoDriveEnds(string name)
+    {
+        Tutorial t = Build();
+        Hit("Tut_04");
+        EngineLoop.Run(4.1f);
+        MoveZ(car, 600f);
+        Hit(name);
+        Assert.Equal(1400f, t.PoliceCar.GetComponent<Tutorial_PoliceCarAI>().DistanceToStartFirst);
+    }
+
+    [Theory]
     [InlineData(9, -1f)]
     [InlineData(8, 0f)]
     public void J24_AutoDrive_DodgesOnlyLayer9(int layer, float steer)
