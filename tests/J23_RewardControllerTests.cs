@@ -13,16 +13,8 @@ public class J23_RewardControllerTests : Scene
         return r;
     }
 
-    [Fact]
-    public void J23_ClaimAsFirst_PaysTopReward_AndClosesPanel()
-    {
-        RewardController r = Panel(1);
-        r.OnGetRewardBtnClicked();
-        Assert.Equal((30100, 3010), (Pref("Currency"), Pref("Diamond")));
-        Assert.False(r.RewardPanel.activeSelf);
-    }
-
     [Theory]
+    [InlineData(1, 30000, 3000)]
     [InlineData(2, 20000, 2000)]
     [InlineData(3, 10000, 1000)]
     [InlineData(4, 5000, 500)]
