@@ -1,4 +1,3 @@
-using System;
 using GameAnalyticsSDK;
 using Highway_Racer.Scripts;
 using System.Collections.Generic;
@@ -37,34 +36,34 @@ public class GAModeCounter : MonoBehaviour {
     public void GAProfileDrivingRate()
     {
         PlayerPrefsX.SetInt("ProfileDrivingRate", PlayerPrefsX.GetInt("ProfileDrivingRate") + 1);
-        int b = PlayerPrefsX.GetInt("ProfileDrivingRate");
-        List<int> c = new List<int> { 1, 2, 3, 4, 6, 8, 10,15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
-        if (c.Contains(b)) { GameAnalytics.NewDesignEvent("ProfilePanel:Counter:DrivingRate:" + b.ToString()); }
+        int count = PlayerPrefsX.GetInt("ProfileDrivingRate");
+        List<int> milestones = new List<int> { 1, 2, 3, 4, 6, 8, 10,15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
+        if (milestones.Contains(count)) { GameAnalytics.NewDesignEvent("ProfilePanel:Counter:DrivingRate:" + count.ToString()); }
 
-        int a = PlayerPrefsX.GetInt("XP");
+        int xp = PlayerPrefsX.GetInt("XP");
 
-        if(a < 100000)
+        if(xp < 100000)
         {
-            // Below 100000 XP the buckets are 5000 wide, using integer division before Floor:
-            // 12345 becomes 10000.
-            a = Convert.ToInt32(Mathf.Floor(a / 5000)) * 5000;
+            // Below 100000 XP the buckets are 5000 wide, using integer division: 12345 becomes
+            // 10000.
+            xp = xp / 5000 * 5000;
 
             // "GAXP" stores the last reported bucket, so each bucket is sent only once in a row.
-            if (PlayerPrefsX.GetInt("GAXP") != a)
+            if (PlayerPrefsX.GetInt("GAXP") != xp)
             {
-                PlayerPrefsX.SetInt("GAXP", a);
-                GameAnalytics.NewDesignEvent("ProfilePanel:DrivingRate:" + a.ToString());
+                PlayerPrefsX.SetInt("GAXP", xp);
+                GameAnalytics.NewDesignEvent("ProfilePanel:DrivingRate:" + xp.ToString());
             }
         }
 
-        else if(a < 5000000 && a >= 100000)
+        else if(xp < 5000000 && xp >= 100000)
         {
-            a = Convert.ToInt32(Mathf.Floor(a / 50000)) * 50000;
+            xp = xp / 50000 * 50000;
 
-            if (PlayerPrefsX.GetInt("GAXP") != a)
+            if (PlayerPrefsX.GetInt("GAXP") != xp)
             {
-                PlayerPrefsX.SetInt("GAXP", a);
-                GameAnalytics.NewDesignEvent("ProfilePanel:DrivingRate:" + a.ToString());
+                PlayerPrefsX.SetInt("GAXP", xp);
+                GameAnalytics.NewDesignEvent("ProfilePanel:DrivingRate:" + xp.ToString());
             }
         }
         
@@ -78,57 +77,57 @@ public class GAModeCounter : MonoBehaviour {
     public void GAProfileSkills()
     {
         PlayerPrefsX.SetInt("ProfileSkills", PlayerPrefsX.GetInt("ProfileSkills") + 1);
-        int a = PlayerPrefsX.GetInt("ProfileSkills");
-        List<int> c = new List<int> { 1, 2, 3, 4, 6, 8, 10,15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
-        if (c.Contains(a)) { GameAnalytics.NewDesignEvent("ProfilePanel:Counter:Skills:" + a.ToString()); }
+        int count = PlayerPrefsX.GetInt("ProfileSkills");
+        List<int> milestones = new List<int> { 1, 2, 3, 4, 6, 8, 10,15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
+        if (milestones.Contains(count)) { GameAnalytics.NewDesignEvent("ProfilePanel:Counter:Skills:" + count.ToString()); }
     }
 
     public void GAProfileHonors()
     {
         PlayerPrefsX.SetInt("ProfileHonors", PlayerPrefsX.GetInt("ProfileHonors") + 1);
-        int a = PlayerPrefsX.GetInt("ProfileHonors");
-        List<int> c = new List<int> { 1, 2, 3, 4, 6, 8, 10,15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
-        if (c.Contains(a)) { GameAnalytics.NewDesignEvent("ProfilePanel:Counter:Honors:" + a.ToString()); }
+        int count = PlayerPrefsX.GetInt("ProfileHonors");
+        List<int> milestones = new List<int> { 1, 2, 3, 4, 6, 8, 10,15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
+        if (milestones.Contains(count)) { GameAnalytics.NewDesignEvent("ProfilePanel:Counter:Honors:" + count.ToString()); }
     }
 
     public void GAProfileAccount()
     {
         PlayerPrefsX.SetInt("ProfileAccount", PlayerPrefsX.GetInt("ProfileAccount") + 1);
-        int a = PlayerPrefsX.GetInt("ProfileAccount");
-        List<int> c = new List<int> { 1, 2, 3, 4, 6, 8, 10,15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
-        if (c.Contains(a)) { GameAnalytics.NewDesignEvent("ProfilePanel:Counter:Account:" + a.ToString()); }
+        int count = PlayerPrefsX.GetInt("ProfileAccount");
+        List<int> milestones = new List<int> { 1, 2, 3, 4, 6, 8, 10,15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
+        if (milestones.Contains(count)) { GameAnalytics.NewDesignEvent("ProfilePanel:Counter:Account:" + count.ToString()); }
     }
 
     public void GAProfileStats()
     {
         PlayerPrefsX.SetInt("ProfileStats", PlayerPrefsX.GetInt("ProfileStats") + 1);
-        int a = PlayerPrefsX.GetInt("ProfileStats");
-        List<int> c = new List<int> { 1, 2, 3, 4, 6, 8, 10,15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
-        if (c.Contains(a)) { GameAnalytics.NewDesignEvent("ProfilePanel:Counter:Stats:" + a.ToString()); }
+        int count = PlayerPrefsX.GetInt("ProfileStats");
+        List<int> milestones = new List<int> { 1, 2, 3, 4, 6, 8, 10,15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
+        if (milestones.Contains(count)) { GameAnalytics.NewDesignEvent("ProfilePanel:Counter:Stats:" + count.ToString()); }
     }
 
     public void GAProfileCars()
     {
         PlayerPrefsX.SetInt("ProfileCars", PlayerPrefsX.GetInt("ProfileCars") + 1);
-        int a = PlayerPrefsX.GetInt("ProfileCars");
-        List<int> c = new List<int> { 1, 2, 3, 4, 6, 8, 10,15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
-        if (c.Contains(a)) { GameAnalytics.NewDesignEvent("ProfilePanel:Counter:Cars:" + a.ToString()); }
+        int count = PlayerPrefsX.GetInt("ProfileCars");
+        List<int> milestones = new List<int> { 1, 2, 3, 4, 6, 8, 10,15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
+        if (milestones.Contains(count)) { GameAnalytics.NewDesignEvent("ProfilePanel:Counter:Cars:" + count.ToString()); }
     }
 
     public void GALeaderBoardTotal()
     {
         PlayerPrefsX.SetInt("LeaderBoardTotal", PlayerPrefsX.GetInt("LeaderBoardTotal") + 1);
-        int a = PlayerPrefsX.GetInt("LeaderBoardTotal");
-        List<int> c = new List<int> { 1, 2, 3, 4, 6, 8, 10, 15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
-        if (c.Contains(a)) { GameAnalytics.NewDesignEvent("LeaderBoard:TotalPanel:" + a.ToString()); }
+        int count = PlayerPrefsX.GetInt("LeaderBoardTotal");
+        List<int> milestones = new List<int> { 1, 2, 3, 4, 6, 8, 10, 15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
+        if (milestones.Contains(count)) { GameAnalytics.NewDesignEvent("LeaderBoard:TotalPanel:" + count.ToString()); }
     }
 
     public void GALeaderBoardWeekly()
     {
         PlayerPrefsX.SetInt("LeaderBoardWeekly", PlayerPrefsX.GetInt("LeaderBoardWeekly") + 1);
-        int a = PlayerPrefsX.GetInt("LeaderBoardWeekly");
-        List<int> c = new List<int> { 1, 2, 3, 4, 6, 8, 10, 15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
-        if (c.Contains(a)) { GameAnalytics.NewDesignEvent("LeaderBoard:WeeklyPanel:" + a.ToString()); }
+        int count = PlayerPrefsX.GetInt("LeaderBoardWeekly");
+        List<int> milestones = new List<int> { 1, 2, 3, 4, 6, 8, 10, 15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,10000 };
+        if (milestones.Contains(count)) { GameAnalytics.NewDesignEvent("LeaderBoard:WeeklyPanel:" + count.ToString()); }
     }
 
     public void GACreditPanel()

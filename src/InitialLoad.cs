@@ -435,41 +435,40 @@ public class InitialLoad : MonoBehaviour
     //---------------------------------------------------------------------------------------
     void LoadGame()
     {
-        // Despite the name, this holds the launch count, not the tutorial level.
-        var tutorialLevel = PlayerPrefsX.GetInt("StartGame");
+        var launchCount = PlayerPrefsX.GetInt("StartGame");
 
         // Launch counts that get their own analytics event; for example launch 15 sends
         // "StartGame:15", while launch 16 sends plain "StartGame".
-        List<int> rates = new List<int>();
-        rates.Add(1);
-        rates.Add(2);
-        rates.Add(3);
-        rates.Add(4);
-        rates.Add(6);
-        rates.Add(8);
-        rates.Add(10);
-        rates.Add(15);
-        rates.Add(20);
-        rates.Add(25);
-        rates.Add(30);
-        rates.Add(40);
-        rates.Add(50);
-        rates.Add(75);
-        rates.Add(100);
-        rates.Add(150);
-        rates.Add(200);
-        rates.Add(300);
-        rates.Add(400);
-        rates.Add(500);
-        rates.Add(750);
-        rates.Add(1000);
-        rates.Add(2000);
-        rates.Add(5000);
-        rates.Add(10000);
+        List<int> milestones = new List<int>();
+        milestones.Add(1);
+        milestones.Add(2);
+        milestones.Add(3);
+        milestones.Add(4);
+        milestones.Add(6);
+        milestones.Add(8);
+        milestones.Add(10);
+        milestones.Add(15);
+        milestones.Add(20);
+        milestones.Add(25);
+        milestones.Add(30);
+        milestones.Add(40);
+        milestones.Add(50);
+        milestones.Add(75);
+        milestones.Add(100);
+        milestones.Add(150);
+        milestones.Add(200);
+        milestones.Add(300);
+        milestones.Add(400);
+        milestones.Add(500);
+        milestones.Add(750);
+        milestones.Add(1000);
+        milestones.Add(2000);
+        milestones.Add(5000);
+        milestones.Add(10000);
 
-        if (rates.Contains(tutorialLevel))
+        if (milestones.Contains(launchCount))
         {
-            GameAnalytics.NewDesignEvent("StartGame:" + tutorialLevel.ToString());
+            GameAnalytics.NewDesignEvent("StartGame:" + launchCount.ToString());
         }
         else
         {
