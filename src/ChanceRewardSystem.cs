@@ -31,7 +31,7 @@ public class ChanceRewardSystem : MonoBehaviour
     public int NumberOfHours;
     public int NumberOfMinutes;
     public int NumberOfSeconds;
-    private int x;
+    private int countdownTicks;
 
 
     //Wheel Reward System
@@ -41,7 +41,7 @@ public class ChanceRewardSystem : MonoBehaviour
     public GameObject SpinButton;
     public GameObject Arrow = null;
     public float RotateSpeed;
-    private int R = 0;
+    private int peakSpeed = 0;
     public bool Increment = false;
     public bool Decrement = false;
     private int RewardAmount;
@@ -176,11 +176,11 @@ public class ChanceRewardSystem : MonoBehaviour
         }
 
 
-        // x counts the ticks during which the countdown was still running. In the first session a
-        // zero count means the wheel was ready from the start.
+        // countdownTicks counts the ticks during which the countdown was still running. In the
+        // first session a zero count means the wheel was ready from the start.
         if (diff.Hours > 0 || diff.Minutes > 0 || diff.Seconds > 0)
         {
-            x = x + 1;
+            countdownTicks = countdownTicks + 1;
         }
 
 
@@ -209,7 +209,7 @@ public class ChanceRewardSystem : MonoBehaviour
 
             if (PlayerPrefsX.GetInt("ChanceReward") == 1)
             {
-                if(x == 0)
+                if(countdownTicks == 0)
                 {
                     RefreshTime();
                 }
@@ -246,8 +246,9 @@ public class ChanceRewardSystem : MonoBehaviour
 
         string savedTime = PlayerPrefsX.GetString("DailyRewardTime");
 
-        // Raising x keeps the first-session check in TimerReward from calling this method again.
-        x = x + 1;
+        // Raising countdownTicks keeps the first-session check in TimerReward from calling this
+        // method again.
+        countdownTicks = countdownTicks + 1;
         OpenWheelButton.SetActive(false);
         DailyRewardSpinBtn.SetActive(false);
         WaitingTime.SetActive(true);
@@ -271,8 +272,8 @@ public class ChanceRewardSystem : MonoBehaviour
         OldDay = OldDay.AddSeconds(NumberOfSeconds);
     }
     /// <summary>
-    /// Starts a spin. The speed rises toward a random peak R in the range 230 to 329, because the
-    /// int overload of Random.Range excludes its upper bound. The speed then falls to zero.
+    /// Starts a spin. The speed rises toward a random peakSpeed in the range 230 to 329, because
+    /// the int overload of Random.Range excludes its upper bound. The speed then falls to zero.
     /// </summary>
     public void SpinWheel()
     {
@@ -293,7 +294,7 @@ public class ChanceRewardSystem : MonoBehaviour
 
         // The random peak speed is what makes the final angle, and so the prize, vary from spin to
         // spin.
-        R = UnityEngine.Random.Range(230, 330);
+        peakSpeed = UnityEngine.Random.Range(230, 330);
 
         Rewardpanel.GetComponent<AudioSource>().enabled = true;
 
@@ -334,8 +335,8 @@ public class ChanceRewardSystem : MonoBehaviour
                 RotateSpeed = RotateSpeed + 3f;
             }
 
-            // The rise stops once speed reaches R. From then on only the decrement applies.
-            if (RotateSpeed >= R)
+            // The rise stops once speed reaches peakSpeed. From then on only the decrement applies.
+            if (RotateSpeed >= peakSpeed)
             {
                 Increment = false;
                 Decrement = true;
@@ -574,9 +575,9 @@ public class ChanceRewardSystem : MonoBehaviour
     /// </summary>
     void GASpinCounter()
     {
-        int a = PlayerPrefsX.GetInt("SpinWheel");
-        List<int> c = new List<int> { 1, 2, 3, 4, 5,6,7,8,9,10,15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,7500,10000 };
-        if (c.Contains(a)) { GameAnalyticsSDK.GameAnalytics.NewDesignEvent("SpinWheel:SpinCounter:" + a.ToString()); }
+        int count = PlayerPrefsX.GetInt("SpinWheel");
+        List<int> milestones = new List<int> { 1, 2, 3, 4, 5,6,7,8,9,10,15,20,25,30,40,50,75,100,150,200,300,400,500,750,1000,2000,5000,7500,10000 };
+        if (milestones.Contains(count)) { GameAnalyticsSDK.GameAnalytics.NewDesignEvent("SpinWheel:SpinCounter:" + count.ToString()); }
     }
 
 }

@@ -50,13 +50,13 @@ public class RepeatCounter : MonoBehaviour
 
     float BetLoseValue;
     float BetWinValue;
-    int i;
+    int currencySteps;
     int Currency;
     int Diamond;
-    int x;
-    int y;
-    int p1;
-    int p2;
+    int challengeType;
+    int challengeIndex;
+    int betSpeechIndex;
+    int resultSpeechIndex;
     float WinHardnessMultiplier;
     [Header("Texts")]
     public Text BetLoseValueText;
@@ -134,48 +134,48 @@ public class RepeatCounter : MonoBehaviour
 
         GARepeatCounter(); //Analytics
 
-        // x picks the challenge type: 0 distance, 1 high speed, 2 near miss. y indexes the
-        // matching array, and both are reused at settlement. The multiplier is the chosen target
-        // over the first entry, e.g. targets {1000, 3000} with 3000 picked give 3.
-        x = Random.Range(0, 3);
-        if (x == 0)
+        // challengeType picks the type: 0 distance, 1 high speed, 2 near miss. challengeIndex
+        // indexes the matching array, and both are reused at settlement. The multiplier is the
+        // chosen target over the first entry, e.g. targets {1000, 3000} with 3000 picked give 3.
+        challengeType = Random.Range(0, 3);
+        if (challengeType == 0)
         {
-            y = Random.Range(0, DistanceBets.Length);
-            BetChallengeText.text = DistanceBets[y].ToString();
+            challengeIndex = Random.Range(0, DistanceBets.Length);
+            BetChallengeText.text = DistanceBets[challengeIndex].ToString();
             DistanceBetUi.SetActive(true);
-            WinHardnessMultiplier = DistanceBets[y] / DistanceBets[0];
+            WinHardnessMultiplier = DistanceBets[challengeIndex] / DistanceBets[0];
         }
-        if (x == 1)
+        if (challengeType == 1)
         {
-            y = Random.Range(0, HighSpeedBets.Length);
-            BetChallengeText.text = HighSpeedBets[y].ToString();
+            challengeIndex = Random.Range(0, HighSpeedBets.Length);
+            BetChallengeText.text = HighSpeedBets[challengeIndex].ToString();
             HighSpeedBetUi.SetActive(true);
-            WinHardnessMultiplier = HighSpeedBets[y] / HighSpeedBets[0];
+            WinHardnessMultiplier = HighSpeedBets[challengeIndex] / HighSpeedBets[0];
         }
-        if (x == 2)
+        if (challengeType == 2)
         {
-            y = Random.Range(0, NearMissBets.Length);
-            BetChallengeText.text = NearMissBets[y].ToString();
+            challengeIndex = Random.Range(0, NearMissBets.Length);
+            BetChallengeText.text = NearMissBets[challengeIndex].ToString();
             NearMissBetUi.SetActive(true);
             // The float cast avoids integer division of the two int entries.
-            WinHardnessMultiplier = (float)NearMissBets[y] / NearMissBets[0];
+            WinHardnessMultiplier = (float)NearMissBets[challengeIndex] / NearMissBets[0];
         }
-        p1 = Random.Range(0, ParisaBetSpeach.Length);
-        ParisaBetSpeachText.text = ParisaBetSpeach[p1];
-        // Integer division, e.g. with defaults Currency 7600 gives i = 3: lose 3000, win 60 ×
-        // multiplier.
-        i = Currency / CurrencyDivideRatio;
+        betSpeechIndex = Random.Range(0, ParisaBetSpeach.Length);
+        ParisaBetSpeachText.text = ParisaBetSpeach[betSpeechIndex];
+        // Integer division, e.g. with defaults Currency 7600 gives currencySteps = 3: lose 3000,
+        // win 60 × multiplier.
+        currencySteps = Currency / CurrencyDivideRatio;
         if (Currency >= CurrencyDivideRatio)
         {
-            BetLoseValue = i * LoseMultiplier;
-            BetWinValue = i * WinMultiplier * WinHardnessMultiplier;
+            BetLoseValue = currencySteps * LoseMultiplier;
+            BetWinValue = currencySteps * WinMultiplier * WinHardnessMultiplier;
         }
-        // Currency 1250–2499 gives i = 0: lose (1 × 1000) / 2 = 500, win (1 × 20) / 2 = 10 ×
-        // multiplier, with the int division done before the multiplier.
+        // Currency 1250–2499 gives currencySteps = 0: lose (1 × 1000) / 2 = 500, win (1 × 20) / 2
+        // = 10 × multiplier, with the int division done before the multiplier.
         if (Currency < CurrencyDivideRatio && Currency >= (CurrencyDivideRatio / 2))
         {
-            BetLoseValue = (i + 1) * LoseMultiplier / 2;
-            BetWinValue = (i + 1) * WinMultiplier / 2 * WinHardnessMultiplier;
+            BetLoseValue = (currencySteps + 1) * LoseMultiplier / 2;
+            BetWinValue = (currencySteps + 1) * WinMultiplier / 2 * WinHardnessMultiplier;
         }
 
         // Currency 500–1249 gives a flat loss of 200 and a win of 20 / 5 = 4 × multiplier. A win
@@ -254,12 +254,12 @@ public class RepeatCounter : MonoBehaviour
 
                 #endregion
 
-                if (betResult.activeInHierarchy == true && x == 0)
+                if (betResult.activeInHierarchy == true && challengeType == 0)
                 {
                     RequestTypeDistance.SetActive(true);
                     // A tie counts as a win. The win and lose checks are exact complements, so
                     // only one applies.
-                    if (DistanceBets[y] <= PlayerCar.GetComponent<HR_PlayerHandler>().distance)
+                    if (DistanceBets[challengeIndex] <= PlayerCar.GetComponent<HR_PlayerHandler>().distance)
                     {
                         BackgroundWin.SetActive(true);
                         ResultWin.SetActive(true);
@@ -269,15 +269,15 @@ public class RepeatCounter : MonoBehaviour
                         PlayerPrefsX.SetInt("BetWon", PlayerPrefsX.GetInt("BetWon") + 1); //Analytics
 
                         ResultWinDiamondText.text = BetWinValue.ToString("F0");
-                        RequestText.text = DistanceBets[y].ToString();
+                        RequestText.text = DistanceBets[challengeIndex].ToString();
                         YourResultText.text = PlayerCar.GetComponent<HR_PlayerHandler>().distance.ToString("F2");
-                        p2 = Random.Range(0, ParisaResultSpeechWin.Length);
-                        parisaResultSpeechText.text = (ParisaResultSpeechWin[p2]).ToString();
+                        resultSpeechIndex = Random.Range(0, ParisaResultSpeechWin.Length);
+                        parisaResultSpeechText.text = ParisaResultSpeechWin[resultSpeechIndex];
                         // The rounded win is added to the stored Diamond count.
                         PlayerPrefsX.SetInt("Diamond", PlayerPrefsX.GetInt("Diamond") + (int)(System.Math.Round(BetWinValue)));
 
                     }
-                    if (DistanceBets[y] > PlayerCar.GetComponent<HR_PlayerHandler>().distance)
+                    if (DistanceBets[challengeIndex] > PlayerCar.GetComponent<HR_PlayerHandler>().distance)
                     {
                         BackgroundLose.SetActive(true);
                         ResultLose.SetActive(true);
@@ -286,19 +286,19 @@ public class RepeatCounter : MonoBehaviour
                         GameAnalytics.NewDesignEvent("BetPanel:BetLoseType0");
 
                         ResultLoseCurrencyText.text = BetLoseValue.ToString("F0");
-                        RequestText.text = DistanceBets[y].ToString();
+                        RequestText.text = DistanceBets[challengeIndex].ToString();
                         YourResultText.text = PlayerCar.GetComponent<HR_PlayerHandler>().distance.ToString("F2");
-                        p2 = Random.Range(0, ParisaResultSpeechLose.Length);
-                        parisaResultSpeechText.text = (ParisaResultSpeechLose[p2]).ToString();
+                        resultSpeechIndex = Random.Range(0, ParisaResultSpeechLose.Length);
+                        parisaResultSpeechText.text = ParisaResultSpeechLose[resultSpeechIndex];
                         // The loss is subtracted from the currently stored Currency, not the value
                         // read in Start, and is not limited at zero here.
                         PlayerPrefsX.SetInt("Currency", PlayerPrefsX.GetInt("Currency") - (int)(System.Math.Round(BetLoseValue)));
                     }
                 }
-                if (betResult.activeInHierarchy == true && x == 1)
+                if (betResult.activeInHierarchy == true && challengeType == 1)
                 {
                     RequestTypeHighSpeed.SetActive(true);
-                    if (HighSpeedBets[y] <= PlayerCar.GetComponent<HR_PlayerHandler>().highSpeedTotal)
+                    if (HighSpeedBets[challengeIndex] <= PlayerCar.GetComponent<HR_PlayerHandler>().highSpeedTotal)
                     {
                         BackgroundWin.SetActive(true);
                         ResultWin.SetActive(true);
@@ -308,14 +308,14 @@ public class RepeatCounter : MonoBehaviour
                         PlayerPrefsX.SetInt("BetWon", PlayerPrefsX.GetInt("BetWon") + 1); //Analytics
 
                         ResultWinDiamondText.text = BetWinValue.ToString("F0");
-                        RequestText.text = HighSpeedBets[y].ToString();
+                        RequestText.text = HighSpeedBets[challengeIndex].ToString();
                         YourResultText.text = PlayerCar.GetComponent<HR_PlayerHandler>().highSpeedTotal.ToString("F1");
-                        p2 = Random.Range(0, ParisaResultSpeechWin.Length);
-                        parisaResultSpeechText.text = (ParisaResultSpeechWin[p2]).ToString();
+                        resultSpeechIndex = Random.Range(0, ParisaResultSpeechWin.Length);
+                        parisaResultSpeechText.text = ParisaResultSpeechWin[resultSpeechIndex];
                         PlayerPrefsX.SetInt("Diamond", PlayerPrefsX.GetInt("Diamond") + (int)(System.Math.Round(BetWinValue)));
 
                     }
-                    if (HighSpeedBets[y] > PlayerCar.GetComponent<HR_PlayerHandler>().highSpeedTotal)
+                    if (HighSpeedBets[challengeIndex] > PlayerCar.GetComponent<HR_PlayerHandler>().highSpeedTotal)
                     {
                         BackgroundLose.SetActive(true);
                         ResultLose.SetActive(true);
@@ -324,18 +324,18 @@ public class RepeatCounter : MonoBehaviour
                         GameAnalytics.NewDesignEvent("BetPanel:BetLoseType1");
 
                         ResultLoseCurrencyText.text = BetLoseValue.ToString("F0");
-                        RequestText.text = HighSpeedBets[y].ToString();
+                        RequestText.text = HighSpeedBets[challengeIndex].ToString();
                         YourResultText.text = PlayerCar.GetComponent<HR_PlayerHandler>().highSpeedTotal.ToString("F1");
-                        p2 = Random.Range(0, ParisaResultSpeechLose.Length);
-                        parisaResultSpeechText.text = (ParisaResultSpeechLose[p2]).ToString();
+                        resultSpeechIndex = Random.Range(0, ParisaResultSpeechLose.Length);
+                        parisaResultSpeechText.text = ParisaResultSpeechLose[resultSpeechIndex];
                         PlayerPrefsX.SetInt("Currency", PlayerPrefsX.GetInt("Currency") - (int)(System.Math.Round(BetLoseValue)));
                     }
                 }
-                if (betResult.activeInHierarchy == true && x == 2)
+                if (betResult.activeInHierarchy == true && challengeType == 2)
                 {
 
                     RequestTypeNearMiss.SetActive(true);
-                    if (NearMissBets[y] <= PlayerCar.GetComponent<HR_PlayerHandler>().nearMisses)
+                    if (NearMissBets[challengeIndex] <= PlayerCar.GetComponent<HR_PlayerHandler>().nearMisses)
                     {
                         BackgroundWin.SetActive(true);
                         ResultWin.SetActive(true);
@@ -345,14 +345,14 @@ public class RepeatCounter : MonoBehaviour
                         PlayerPrefsX.SetInt("BetWon", PlayerPrefsX.GetInt("BetWon") + 1); //Analytics
 
                         ResultWinDiamondText.text = BetWinValue.ToString("F0");
-                        RequestText.text = NearMissBets[y].ToString();
+                        RequestText.text = NearMissBets[challengeIndex].ToString();
                         YourResultText.text = PlayerCar.GetComponent<HR_PlayerHandler>().nearMisses.ToString("F0");
-                        p2 = Random.Range(0, ParisaResultSpeechWin.Length);
-                        parisaResultSpeechText.text = (ParisaResultSpeechWin[p2]).ToString();
+                        resultSpeechIndex = Random.Range(0, ParisaResultSpeechWin.Length);
+                        parisaResultSpeechText.text = ParisaResultSpeechWin[resultSpeechIndex];
                         PlayerPrefsX.SetInt("Diamond", PlayerPrefsX.GetInt("Diamond") + (int)(System.Math.Round(BetWinValue)));
 
                     }
-                    if (NearMissBets[y] > PlayerCar.GetComponent<HR_PlayerHandler>().nearMisses)
+                    if (NearMissBets[challengeIndex] > PlayerCar.GetComponent<HR_PlayerHandler>().nearMisses)
                     {
                         BackgroundLose.SetActive(true);
                         ResultLose.SetActive(true);
@@ -360,10 +360,10 @@ public class RepeatCounter : MonoBehaviour
                         //Metrica
                         GameAnalytics.NewDesignEvent("BetPanel:BetLoseType2");
                         ResultLoseCurrencyText.text = BetLoseValue.ToString("F0");
-                        RequestText.text = NearMissBets[y].ToString();
+                        RequestText.text = NearMissBets[challengeIndex].ToString();
                         YourResultText.text = PlayerCar.GetComponent<HR_PlayerHandler>().nearMisses.ToString("F0");
-                        p2 = Random.Range(0, ParisaResultSpeechLose.Length);
-                        parisaResultSpeechText.text = (ParisaResultSpeechLose[p2]).ToString();
+                        resultSpeechIndex = Random.Range(0, ParisaResultSpeechLose.Length);
+                        parisaResultSpeechText.text = ParisaResultSpeechLose[resultSpeechIndex];
                         PlayerPrefsX.SetInt("Currency", PlayerPrefsX.GetInt("Currency") - (int)(System.Math.Round(BetLoseValue)));
                     }
                 }
@@ -374,52 +374,52 @@ public class RepeatCounter : MonoBehaviour
             }
             // This panel text refreshes every frame, even without an accepted challenge. Colour
             // and result only update while the in-game panel is active.
-            if (x == 0)
+            if (challengeType == 0)
             {
                 BetType.text = "ﻩﺪﺷ ﯽﻃ ﺖﻓﺎﺴﻣ\n";
-                Request.text = DistanceBets[y].ToString();
+                Request.text = DistanceBets[challengeIndex].ToString();
                 if (betInGamePanel.activeInHierarchy == true)
                 {
                     CurrentResult.text = PlayerCar.GetComponent<HR_PlayerHandler>().distance.ToString("F2");
-                    if (DistanceBets[y] <= PlayerCar.GetComponent<HR_PlayerHandler>().distance)
+                    if (DistanceBets[challengeIndex] <= PlayerCar.GetComponent<HR_PlayerHandler>().distance)
                     {
                         CurrentResult.color = WinColor;
                     }
-                    if (DistanceBets[y] > PlayerCar.GetComponent<HR_PlayerHandler>().distance)
+                    if (DistanceBets[challengeIndex] > PlayerCar.GetComponent<HR_PlayerHandler>().distance)
                     {
                         CurrentResult.color = LoseColor;
                     }
                 }
             }
-            if (x == 1)
+            if (challengeType == 1)
             {
                 BetType.text = "ﺯﺎﮔ ﻪﺘﺨﺗ ﻥﺎﻣﺯ\n";
-                Request.text = HighSpeedBets[y].ToString();
+                Request.text = HighSpeedBets[challengeIndex].ToString();
                 if (betInGamePanel.activeInHierarchy == true)
                 {
                     CurrentResult.text = PlayerCar.GetComponent<HR_PlayerHandler>().highSpeedTotal.ToString("F1");
-                    if (HighSpeedBets[y] <= PlayerCar.GetComponent<HR_PlayerHandler>().highSpeedTotal)
+                    if (HighSpeedBets[challengeIndex] <= PlayerCar.GetComponent<HR_PlayerHandler>().highSpeedTotal)
                     {
                         CurrentResult.color = WinColor;
                     }
-                    if (HighSpeedBets[y] > PlayerCar.GetComponent<HR_PlayerHandler>().highSpeedTotal)
+                    if (HighSpeedBets[challengeIndex] > PlayerCar.GetComponent<HR_PlayerHandler>().highSpeedTotal)
                     {
                         CurrentResult.color = LoseColor;
                     }
                 }
             }
-            if (x == 2)
+            if (challengeType == 2)
             {
                 BetType.text = "ﯽﯾﻮﻣ ﯽﯾﻻ ﺩﺍﺪﻌﺗ\n";
-                Request.text = NearMissBets[y].ToString();
+                Request.text = NearMissBets[challengeIndex].ToString();
                 if (betInGamePanel.activeInHierarchy == true)
                 {
                     CurrentResult.text = PlayerCar.GetComponent<HR_PlayerHandler>().nearMisses.ToString("F0");
-                    if (NearMissBets[y] <= PlayerCar.GetComponent<HR_PlayerHandler>().nearMisses)
+                    if (NearMissBets[challengeIndex] <= PlayerCar.GetComponent<HR_PlayerHandler>().nearMisses)
                     {
                         CurrentResult.color = WinColor;
                     }
-                    if (NearMissBets[y] > PlayerCar.GetComponent<HR_PlayerHandler>().nearMisses)
+                    if (NearMissBets[challengeIndex] > PlayerCar.GetComponent<HR_PlayerHandler>().nearMisses)
                     {
                         CurrentResult.color = LoseColor;
                     }
@@ -447,37 +447,37 @@ public class RepeatCounter : MonoBehaviour
     /// </summary>
     void GABetAccepted()
     {
-        int s = PlayerPrefsX.GetInt("BetAccepted");
+        int count = PlayerPrefsX.GetInt("BetAccepted");
 
-        List<int> l = new List<int>();
+        List<int> milestones = new List<int>();
 
-        l.Add(1);
-        l.Add(2);
-        l.Add(3);
-        l.Add(4);
-        l.Add(5);
-        l.Add(10);
-        l.Add(15);
-        l.Add(20);
-        l.Add(30);
-        l.Add(40);
-        l.Add(50);
-        l.Add(75);
-        l.Add(100);
-        l.Add(150);
-        l.Add(200);
-        l.Add(300);
-        l.Add(400);
-        l.Add(500);
-        l.Add(750);
-        l.Add(1000);
-        l.Add(2000);
-        l.Add(5000);
-        l.Add(10000);
+        milestones.Add(1);
+        milestones.Add(2);
+        milestones.Add(3);
+        milestones.Add(4);
+        milestones.Add(5);
+        milestones.Add(10);
+        milestones.Add(15);
+        milestones.Add(20);
+        milestones.Add(30);
+        milestones.Add(40);
+        milestones.Add(50);
+        milestones.Add(75);
+        milestones.Add(100);
+        milestones.Add(150);
+        milestones.Add(200);
+        milestones.Add(300);
+        milestones.Add(400);
+        milestones.Add(500);
+        milestones.Add(750);
+        milestones.Add(1000);
+        milestones.Add(2000);
+        milestones.Add(5000);
+        milestones.Add(10000);
 
-        if (l.Contains(s))
+        if (milestones.Contains(count))
         {
-            GameAnalytics.NewDesignEvent("BetPanel:BetAccepted:" + s.ToString());
+            GameAnalytics.NewDesignEvent("BetPanel:BetAccepted:" + count.ToString());
         }
         else
         {
@@ -487,36 +487,36 @@ public class RepeatCounter : MonoBehaviour
 
     void GABetDenied()
     {
-        int d = PlayerPrefsX.GetInt("BetDenied");
+        int count = PlayerPrefsX.GetInt("BetDenied");
 
-        List<int> y = new List<int>();
+        List<int> milestones = new List<int>();
 
-        y.Add(1);
-        y.Add(2);
-        y.Add(3);
-        y.Add(4);
-        y.Add(5);
-        y.Add(10);
-        y.Add(15);
-        y.Add(20);
-        y.Add(30);
-        y.Add(40);
-        y.Add(50);
-        y.Add(75);
-        y.Add(100);
-        y.Add(150);
-        y.Add(200);
-        y.Add(300);
-        y.Add(400);
-        y.Add(500);
-        y.Add(750);
-        y.Add(1000);
-        y.Add(2000);
-        y.Add(5000);
-        y.Add(10000);
-        if (y.Contains(d))
+        milestones.Add(1);
+        milestones.Add(2);
+        milestones.Add(3);
+        milestones.Add(4);
+        milestones.Add(5);
+        milestones.Add(10);
+        milestones.Add(15);
+        milestones.Add(20);
+        milestones.Add(30);
+        milestones.Add(40);
+        milestones.Add(50);
+        milestones.Add(75);
+        milestones.Add(100);
+        milestones.Add(150);
+        milestones.Add(200);
+        milestones.Add(300);
+        milestones.Add(400);
+        milestones.Add(500);
+        milestones.Add(750);
+        milestones.Add(1000);
+        milestones.Add(2000);
+        milestones.Add(5000);
+        milestones.Add(10000);
+        if (milestones.Contains(count))
         {
-            GameAnalytics.NewDesignEvent("BetPanel:BetDenied:" + d.ToString());
+            GameAnalytics.NewDesignEvent("BetPanel:BetDenied:" + count.ToString());
         }
         else
         {
@@ -526,37 +526,37 @@ public class RepeatCounter : MonoBehaviour
 
     void GABetCallBtn()
     {
-        int l = PlayerPrefsX.GetInt("BetCallBtn");
+        int count = PlayerPrefsX.GetInt("BetCallBtn");
 
-        List<int> n = new List<int>();
+        List<int> milestones = new List<int>();
 
-        n.Add(1);
-        n.Add(2);
-        n.Add(3);
-        n.Add(4);
-        n.Add(5);
-        n.Add(10);
-        n.Add(15);
-        n.Add(20);
-        n.Add(30);
-        n.Add(40);
-        n.Add(50);
-        n.Add(75);
-        n.Add(100);
-        n.Add(150);
-        n.Add(200);
-        n.Add(300);
-        n.Add(400);
-        n.Add(500);
-        n.Add(750);
-        n.Add(1000);
-        n.Add(2000);
-        n.Add(5000);
-        n.Add(10000);
+        milestones.Add(1);
+        milestones.Add(2);
+        milestones.Add(3);
+        milestones.Add(4);
+        milestones.Add(5);
+        milestones.Add(10);
+        milestones.Add(15);
+        milestones.Add(20);
+        milestones.Add(30);
+        milestones.Add(40);
+        milestones.Add(50);
+        milestones.Add(75);
+        milestones.Add(100);
+        milestones.Add(150);
+        milestones.Add(200);
+        milestones.Add(300);
+        milestones.Add(400);
+        milestones.Add(500);
+        milestones.Add(750);
+        milestones.Add(1000);
+        milestones.Add(2000);
+        milestones.Add(5000);
+        milestones.Add(10000);
 
-        if (n.Contains(l))
+        if (milestones.Contains(count))
         {
-            GameAnalytics.NewDesignEvent("BetPanel:BetCallBtn:" + l.ToString());
+            GameAnalytics.NewDesignEvent("BetPanel:BetCallBtn:" + count.ToString());
         }
         else
         {
@@ -571,42 +571,42 @@ public class RepeatCounter : MonoBehaviour
     /// </summary>
     void GARepeatCounter()
     {
-        int s = PlayerPrefsX.GetInt("RepeatCounter");
+        int count = PlayerPrefsX.GetInt("RepeatCounter");
 
-        List<int> l = new List<int>();
+        List<int> milestones = new List<int>();
 
-        l.Add(1);
-        l.Add(2);
-        l.Add(3);
-        l.Add(4);
-        l.Add(5);
-        l.Add(6);
-        l.Add(7);
-        l.Add(8);
-        l.Add(9);
-        l.Add(10);
-        l.Add(12);
-        l.Add(14);
-        l.Add(16);
-        l.Add(18);
-        l.Add(20);
-        l.Add(25);
-        l.Add(30);
-        l.Add(40);
-        l.Add(50);
-        l.Add(75);
-        l.Add(100);
-        l.Add(150);
-        l.Add(200);
-        l.Add(300);
-        l.Add(400);
-        l.Add(500);
-        l.Add(750);
-        l.Add(1000);
+        milestones.Add(1);
+        milestones.Add(2);
+        milestones.Add(3);
+        milestones.Add(4);
+        milestones.Add(5);
+        milestones.Add(6);
+        milestones.Add(7);
+        milestones.Add(8);
+        milestones.Add(9);
+        milestones.Add(10);
+        milestones.Add(12);
+        milestones.Add(14);
+        milestones.Add(16);
+        milestones.Add(18);
+        milestones.Add(20);
+        milestones.Add(25);
+        milestones.Add(30);
+        milestones.Add(40);
+        milestones.Add(50);
+        milestones.Add(75);
+        milestones.Add(100);
+        milestones.Add(150);
+        milestones.Add(200);
+        milestones.Add(300);
+        milestones.Add(400);
+        milestones.Add(500);
+        milestones.Add(750);
+        milestones.Add(1000);
 
-        if (l.Contains(s))
+        if (milestones.Contains(count))
         {
-            GameAnalytics.NewDesignEvent("RepeatCounter:" + s.ToString());
+            GameAnalytics.NewDesignEvent("RepeatCounter:" + count.ToString());
         }
         else
         {
