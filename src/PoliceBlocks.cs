@@ -16,8 +16,8 @@ public class PoliceBlocks : MonoBehaviour
     public float Part01Distance;
 
     float timer;
-    int x;
-    float i;
+    int placedBlock;
+    float segment;
     bool FindPlayerCar;
     bool Block=true;
     int RandomBlock;
@@ -41,10 +41,10 @@ public class PoliceBlocks : MonoBehaviour
     {
         if(FindPlayerCar)
         {
-            i = Mathf.Floor(PlayerCar.transform.position.z / DistanceFromPlayer);
+            segment = Mathf.Floor(PlayerCar.transform.position.z / DistanceFromPlayer);
             // A block is placed once the car is 50 units past the start of its current segment;
             // Block stops another from being placed until this one is passed.
-            if (PlayerCar.transform.position.z >= (i * DistanceFromPlayer) + 50 && Block)
+            if (PlayerCar.transform.position.z >= (segment * DistanceFromPlayer) + 50 && Block)
             {
                 // Before Part01Distance, only the first two blocks are picked, so PoliceBlock
                 // needs at least 2 entries.
@@ -53,13 +53,13 @@ public class PoliceBlocks : MonoBehaviour
                 else
                     RandomBlock = Random.Range(0, PoliceBlock.Length);
 
-                PoliceBlock[RandomBlock].transform.position = new Vector3(0, 0, ((i + 1) * DistanceFromPlayer));
+                PoliceBlock[RandomBlock].transform.position = new Vector3(0, 0, ((segment + 1) * DistanceFromPlayer));
                 Block = false;
-                x = RandomBlock;
+                placedBlock = RandomBlock;
             }
             // A block counts as passed once it is 20 units behind the car, and after that a new
             // one can be placed.
-            if (PoliceBlock[x].transform.position.z <= PlayerCar.transform.position.z - 20 && !Block)
+            if (PoliceBlock[placedBlock].transform.position.z <= PlayerCar.transform.position.z - 20 && !Block)
             {
                 Block = true;
             }

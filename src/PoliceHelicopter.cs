@@ -73,7 +73,7 @@ public class PoliceHelicopter : MonoBehaviour
         LoseSpeed();
     }
 
-    float i;
+    float stretch;
 
     void FixedUpdate()
     {
@@ -87,18 +87,18 @@ public class PoliceHelicopter : MonoBehaviour
             }
 
 
-            // z is split into 500-unit stretches, and i is the stretch index.
-            i = Mathf.Floor(transform.position.z / 500f);
+            // z is split into 500-unit stretches, and stretch is the index of the current one.
+            stretch = Mathf.Floor(transform.position.z / 500f);
 
             if (!EndChase && transform.position.y <= 0.7f)
             {
                 // When landed, drag is 45 within 12 units of either end of a stretch and 60
                 // elsewhere. z = 1495 and z = 1005 give 45; z = 1250 gives 60.
-                if (((i + 1) * 500) - transform.position.z <= 12)
+                if (((stretch + 1) * 500) - transform.position.z <= 12)
                 {
                     GetComponent<Rigidbody>().drag = 45f;
                 }
-                else if (transform.position.z - (i * 500) <= 12)
+                else if (transform.position.z - (stretch * 500) <= 12)
                 {
                     GetComponent<Rigidbody>().drag = 45f;
                 }

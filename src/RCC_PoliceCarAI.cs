@@ -20,7 +20,7 @@ public class RCC_PoliceCarAI : MonoBehaviour
     public float XToReGen;
     public float DistanceToStartFirst;
     float PlayerX, PoliceX, PlayerZ, PoliceZ, PoliceY, Heli1Z, Heli2Z, Heli1Y, Heli2Y, steer;
-    float i;
+    float segment;
     //parameters not need to be setup
     float timer;
     bool NearHeli;
@@ -50,13 +50,13 @@ public class RCC_PoliceCarAI : MonoBehaviour
         Helicopter1 = GameObject.Find("HelicopterChase1");
         Helicopter2 = GameObject.Find("HelicopterChase2");
         PlayerCar = GameObject.FindGameObjectWithTag("Player");
-        Transform[] All = GetComponentsInChildren<Transform>();
-        foreach (Transform Alls in All)
+        Transform[] children = GetComponentsInChildren<Transform>();
+        foreach (Transform child in children)
         {
             {
-                if (Alls.gameObject.name == "All Audio Sources")
+                if (child.gameObject.name == "All Audio Sources")
                 {
-                    AllAudio = Alls.gameObject;
+                    AllAudio = child.gameObject;
                     AllAudio.SetActive(false);
                 }
             }
@@ -97,9 +97,9 @@ public class RCC_PoliceCarAI : MonoBehaviour
             }
 
             // Index of the 500-unit road segment the police car is in. For example, PoliceZ 1260
-            // gives i = 2, so block mode below may only start while PoliceZ < 1450, i.e. 50 units
-            // before the segment end.
-            i = Mathf.Floor(PoliceZ / 500);
+            // gives segment = 2, so block mode below may only start while PoliceZ < 1450, i.e. 50
+            // units before the segment end.
+            segment = Mathf.Floor(PoliceZ / 500);
 
             //Check Heli1
             if (Helicopter1 && Heli1Y <= 1 && Heli1Z >= PoliceZ && Heli1Z - PoliceZ >= 40)
@@ -128,7 +128,7 @@ public class RCC_PoliceCarAI : MonoBehaviour
                 }
 
                 //BLOCK MODE
-                if (PoliceZ > PlayerZ + DistanceToBlock && PoliceZ < (i + 1) * 500 - 50 && !NearHeli)
+                if (PoliceZ > PlayerZ + DistanceToBlock && PoliceZ < (segment + 1) * 500 - 50 && !NearHeli)
                 {
                     BlockModeDone = true;
                 }
