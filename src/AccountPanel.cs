@@ -459,18 +459,18 @@ public class AccountPanel : MonoBehaviour
         NameRequestPanel.SetActive(false);
         ChangeNamePanel.SetActive(false);
 
-        string Tn = PlayerPrefsX.GetString("user_title");
-        if (Tn != "")
+        string title = PlayerPrefsX.GetString("user_title");
+        if (title != "")
         {
             if (PlayerPrefsX.GetString("changeName") == "allowed")
             {
                 NameRequestPanel.SetActive(true);
-                MyName.text = Tn;
+                MyName.text = title;
             }
             else
             {
                 ChangeNamePanel.SetActive(true);
-                MyNewName.text = Tn;
+                MyNewName.text = title;
             }
         }
         else
@@ -487,7 +487,6 @@ public class AccountPanel : MonoBehaviour
 
     public void ChangeMyName()
     {
-        int Diamond = PlayerPrefsX.GetInt("Diamond");
     }
 
 

@@ -62,7 +62,7 @@ public class LeaderBoard : MonoBehaviour
     public GameObject HelpArrow;
     public Text ParisaText;
     public string[] Talks;
-    int _x = 0;
+    int _talkIndex = 0;
 
     [Header("Connectin info")] public string Connecting;
 
@@ -114,12 +114,12 @@ public class LeaderBoard : MonoBehaviour
         // mid-guide starts it again from its first line.
         if (PlayerPrefsX.GetInt("TutorialLeaderboard") == 0)
         {
-            _x = 0;
+            _talkIndex = 0;
             CancelInvoke("ParisaTut12");
             CancelInvoke("ParisaTut13");
             CancelInvoke("ParisaTut14");
             ParisaPanel.SetActive(true);
-            ParisaText.text = Talks[_x];
+            ParisaText.text = Talks[_talkIndex];
             Invoke("ParisaTut12", 4);
         }
 
@@ -132,25 +132,25 @@ public class LeaderBoard : MonoBehaviour
     }
 
     /// <summary>
-    /// Talks is stepped through by _x, so ParisaTut12 and ParisaTut13 together need at least _x + 3
-    /// entries or the array index throws.
+    /// Talks is stepped through by _talkIndex, so ParisaTut12 and ParisaTut13 together need at
+    /// least _talkIndex + 3 entries or the array index throws.
     /// </summary>
     void ParisaTut12()
     {
-        _x++;
+        _talkIndex++;
         // Turning the text bubble off and back on restarts whatever plays on its enable, so each
         // new line appears fresh.
         ParisaBacktext.SetActive(false);
-        ParisaText.text = Talks[_x];
+        ParisaText.text = Talks[_talkIndex];
         ParisaBacktext.SetActive(true);
         Invoke("ParisaTut13", 4);
     }
 
     void ParisaTut13()
     {
-        _x++;
+        _talkIndex++;
         ParisaBacktext.SetActive(false);
-        ParisaText.text = Talks[_x];
+        ParisaText.text = Talks[_talkIndex];
         ParisaBacktext.SetActive(true);
         HelpArrow.SetActive(true);
         Invoke("ParisaTut14", 4);
@@ -217,22 +217,21 @@ public class LeaderBoard : MonoBehaviour
         // list and never null.
         if (PlayerPrefsX.GetString("mySores") == "") PlayerPrefsX.SetString("mySores", "[]");
 
-        var u = PlayerPrefsX.GetString("mySores");
-        var list = JsonConvert.DeserializeObject<List<int>>(u);
+        var storedScores = PlayerPrefsX.GetString("mySores");
+        var list = JsonConvert.DeserializeObject<List<int>>(storedScores);
         // Serializing the list and saving it again writes the stored string back in normalized
         // form.
         var json = JsonConvert.SerializeObject(list);
         PlayerPrefsX.SetString("mySores", json);
 
-        var l = list.Distinct().ToList();
-        var _scores = new List<Score>();
-        foreach (var t in l)
-            _scores.Add(new Score
+        var distinctScores = list.Distinct().ToList();
+        var scores = new List<Score>();
+        foreach (var value in distinctScores)
+            scores.Add(new Score
             {
-                Value = t,
+                Value = value,
             });
 
-        var x = _scores.Count;
         GetWeeklyBoard();
     }
 
@@ -265,20 +264,19 @@ public class LeaderBoard : MonoBehaviour
         if (PlayerPrefsX.GetString("mySores") == "")
             PlayerPrefsX.SetString("mySores", "[]");
 
-        var u = PlayerPrefsX.GetString("mySores");
-        var list = JsonConvert.DeserializeObject<List<int>>(u);
+        var storedScores = PlayerPrefsX.GetString("mySores");
+        var list = JsonConvert.DeserializeObject<List<int>>(storedScores);
         var json = JsonConvert.SerializeObject(list);
         PlayerPrefsX.SetString("mySores", json);
 
-        var l = list.Distinct().ToList();
-        var _scores = new List<Score>();
-        foreach (var t in l)
-            _scores.Add(new Score
+        var distinctScores = list.Distinct().ToList();
+        var scores = new List<Score>();
+        foreach (var value in distinctScores)
+            scores.Add(new Score
             {
-                Value = t,
+                Value = value,
             });
 
-        var x = _scores.Count;
         GetTotalBoard();
     }
 
@@ -302,14 +300,14 @@ public class LeaderBoard : MonoBehaviour
     /// Builds one row per frame. PlayerData is a template: its fields are filled in and then
     /// cloned, so a clone keeps the values set just before Instantiate.
     /// </summary>
-    private IEnumerator initWeeklyBoardView(List<User> scores)
+    private IEnumerator initWeeklyBoardView(List<User> users)
     {
         //update content size
-        var i = 70 * scores.Count + 300;
+        var contentHeight = 70 * users.Count + 300;
         WeeklyContentBackground.GetComponent<RectTransform>()
-            .SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, i);
-        var y = 0;
-        foreach (var user in scores)
+            .SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, contentHeight);
+        var rowIndex = 0;
+        foreach (var user in users)
         {
             //set defaults
             Top1PlayerRankBack.SetActive(false);
@@ -321,11 +319,11 @@ public class LeaderBoard : MonoBehaviour
             // Stored scores are hundredths, and integer division drops the remainder: 12345 shows
             // as 123.
             playerRecord.text = (user.Score.Value / 100).ToString();
-            PlayerRank.text = (y + 1).ToString();
+            PlayerRank.text = (rowIndex + 1).ToString();
 
-            // y is the zero-based rank. Ranks 1 to 3 get medal styling, ranks 4 to 10 (y 3 to 9)
-            // get 5,000 and 500, and every rank after that gets 0.
-            switch (y)
+            // rowIndex is the zero-based rank. Ranks 1 to 3 get medal styling, ranks 4 to 10
+            // (rowIndex 3 to 9) get 5,000 and 500, and every rank after that gets 0.
+            switch (rowIndex)
             {
                 case 0:
                     //leader Color
@@ -354,7 +352,7 @@ public class LeaderBoard : MonoBehaviour
                     NumberD.text = "1,000";
                     break;
                 default:
-                    if (y >= 3 && y < 10)
+                    if (rowIndex >= 3 && rowIndex < 10)
                     {
                         NumberC.text = "5,000";
                         NumberD.text = "500";
@@ -371,9 +369,9 @@ public class LeaderBoard : MonoBehaviour
             // Rows are stacked 70 units apart, going down from the top of the content parent.
             Instantiate(PlayerData,
                 new Vector2(LeaderBoardWeeklyContent.transform.position.x,
-                    LeaderBoardWeeklyContent.transform.position.y - y * 70),
+                    LeaderBoardWeeklyContent.transform.position.y - rowIndex * 70),
                 Quaternion.identity, LeaderBoardWeeklyContent.transform);
-            y++;
+            rowIndex++;
             yield return null;
         }
     }
@@ -381,14 +379,14 @@ public class LeaderBoard : MonoBehaviour
     /// <summary>
     /// Same as the weekly build but for the all-time list; it does not record the top player.
     /// </summary>
-    private IEnumerator initTotalBoardView(List<User> scores)
+    private IEnumerator initTotalBoardView(List<User> users)
     {
         //update content size
-        var i = 70 * scores.Count + 300;
+        var contentHeight = 70 * users.Count + 300;
         TotalContentBackground.GetComponent<RectTransform>()
-            .SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, i);
-        var y = 0;
-        foreach (var user in scores)
+            .SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, contentHeight);
+        var rowIndex = 0;
+        foreach (var user in users)
         {
             //set defaults
             Top1PlayerRankBack.SetActive(false);
@@ -398,9 +396,9 @@ public class LeaderBoard : MonoBehaviour
             background.GetComponent<Image>().color = DefaultPlayer;
             playerName.text = user.Name;
             playerRecord.text = (user.Score.Value / 100).ToString();
-            PlayerRank.text = (y + 1).ToString();
+            PlayerRank.text = (rowIndex + 1).ToString();
 
-            switch (y)
+            switch (rowIndex)
             {
                 case 0:
                     //leader Color
@@ -428,7 +426,7 @@ public class LeaderBoard : MonoBehaviour
                     NumberD.text = "1,000";
                     break;
                 default:
-                    if (y >= 3 && y < 10)
+                    if (rowIndex >= 3 && rowIndex < 10)
                     {
                         NumberC.text = "5,000";
                         NumberD.text = "500";
@@ -444,9 +442,9 @@ public class LeaderBoard : MonoBehaviour
 
             Instantiate(PlayerData,
                 new Vector2(LeaderBoardTotalContent.transform.position.x,
-                    LeaderBoardTotalContent.transform.position.y - y * 70),
+                    LeaderBoardTotalContent.transform.position.y - rowIndex * 70),
                 Quaternion.identity, LeaderBoardTotalContent.transform);
-            y++;
+            rowIndex++;
             yield return null;
         }
     }
@@ -471,8 +469,8 @@ public class LeaderBoard : MonoBehaviour
     }
 
     /// <summary>
-    /// MyRankNumber is one-based here, unlike y in the row builders; 0 or anything above 10 gets no
-    /// reward.
+    /// MyRankNumber is one-based here, unlike rowIndex in the row builders; 0 or anything above 10
+    /// gets no reward.
     /// </summary>
     private void SetMyReward()
     {
@@ -511,7 +509,6 @@ public class LeaderBoard : MonoBehaviour
 
     public void UpdateMe()
     {
-        var current = MyNameRequest.text;
     }
 
     /// <summary>

@@ -24,7 +24,6 @@ public class ScoreHandler : MonoBehaviour
             {
                 list.Add(new Score{Value = value});
             }
-            int i = list.Count;
         }
     }
 
