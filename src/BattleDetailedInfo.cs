@@ -29,9 +29,9 @@ public class BattleDetailedInfo : MonoBehaviour
         OpponentTries.text = "8";
         PotDiamond.text = "6500";
         var yourCarIcon = 0;
-        var opponntCarIcon = 12;
+        var opponentCarIcon = 12;
         YourCar.sprite = CarIcon[yourCarIcon];
-        OpponentCar.sprite = CarIcon[opponntCarIcon];
+        OpponentCar.sprite = CarIcon[opponentCarIcon];
     }
     public void OpenOppProfileBtn()
     {

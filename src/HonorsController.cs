@@ -61,8 +61,7 @@ public class HonorsController : MonoBehaviour
     {
         foreach(var ach in achs)
         {
-            var a = ach.Rank == rank && ach.Type == achType;
-            if (a)
+            if (ach.Rank == rank && ach.Type == achType)
                 return (int)ach.Count;
         }
         // No matching entry, or an empty list, yields zero rather than an error.

@@ -144,7 +144,7 @@ public class InitialLoad : MonoBehaviour
     //---------------------------------------------------------------------------------------
     void CheckPlayerPrefsForUpdate()
     {
-        AndroidInfo _androidInfo = Identity.GetAndroidInfo();
+        AndroidInfo androidInfo = Identity.GetAndroidInfo();
 
         // Stores the bundle version code and the SDK version so a later launch can compare them.
         PlayerPrefsX.SetInt(
@@ -152,7 +152,7 @@ public class InitialLoad : MonoBehaviour
                    GameEnviroment.RalvatoProperties._bundleVersionCode
                    );
 
-        PlayerPrefs.SetInt("sdk_version", _androidInfo.SdkVersion);
+        PlayerPrefs.SetInt("sdk_version", androidInfo.SdkVersion);
     }
 
     //---------------------------------------------------------------------------------------
@@ -229,7 +229,7 @@ public class InitialLoad : MonoBehaviour
         }
 
         // CHECK IF PASSWORD IS IN ENGLISH
-        var pa = true;
+        var isEnglish = true;
         // The password may hold only ASCII letters and digits; any other character, such as a
         // space or accented letter, rejects it. Emptiness is already caught above.
         foreach (var c in password)
@@ -237,11 +237,11 @@ public class InitialLoad : MonoBehaviour
                     c.ToString()
                     )))
             {
-                pa = false;
+                isEnglish = false;
                 break;
             }
 
-        if (!pa)
+        if (!isEnglish)
         {
             RecoveryResponseText.text = PasswordNotEnglishError;
             return;
@@ -250,14 +250,14 @@ public class InitialLoad : MonoBehaviour
         User requestModel = new User();
         requestModel.Email = email;
         requestModel.Password = password;
-        var _androidInfo = Identity.GetAndroidInfo();
+        var androidInfo = Identity.GetAndroidInfo();
 
         Device requestDevice = new Device();
         requestDevice.Name = SystemInfo.deviceModel;
-        requestDevice.Uuid = _androidInfo.Uuid;
+        requestDevice.Uuid = androidInfo.Uuid;
         requestDevice.Imei = SystemInfo.deviceUniqueIdentifier;
         requestDevice.Mac = NetworkController.GetMacAddress();
-        requestDevice.SdkVersion = (int)_androidInfo.SdkVersion;
+        requestDevice.SdkVersion = androidInfo.SdkVersion;
         requestDevice.BundleVersion = GameEnviroment.RalvatoProperties._bundleVersionCode;
 
         // Cancelling first stops an earlier pending hide from clearing this new status text too

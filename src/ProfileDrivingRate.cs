@@ -39,44 +39,45 @@ public class ProfileDrivingRate : MonoBehaviour
     public GameObject PrefabBtn05;
     public GameObject PrefabBtn06;
 
-    int i;
+    int rankIndex;
 
     public bool InRace;
 
     /// <summary>
-    /// Rank i covers XP from RateXps[i] up to, but not including, RateXps[i + 1], so RateXps must
-    /// ascend. The last entry only bounds the rank before it and gets no row. Example: with {0,
-    /// 1000, 3000} and XP 1500, the rank is 2 and the bar runs from 1000 to 3000.
+    /// The rank at rankIndex covers XP from RateXps[rankIndex] up to, but not including,
+    /// RateXps[rankIndex + 1], so RateXps must ascend. The last entry only bounds the rank before
+    /// it and gets no row. Example: with {0, 1000, 3000} and XP 1500, the rank is 2 and the bar
+    /// runs from 1000 to 3000.
     /// </summary>
     void OnEnable()
     {
-        for (i = 0; i < RateXps.Length - 1; i++)
+        for (rankIndex = 0; rankIndex < RateXps.Length - 1; rankIndex++)
         {
-            if (PlayerPrefsX.GetInt("XP") >= RateXps[i] )
+            if (PlayerPrefsX.GetInt("XP") >= RateXps[rankIndex] )
             {
-                if (PlayerPrefsX.GetInt("XP") < RateXps[i + 1])
+                if (PlayerPrefsX.GetInt("XP") < RateXps[rankIndex + 1])
                 {
-                    NextRateXp.text = RateXps[i + 1].ToString("N0");
+                    NextRateXp.text = RateXps[rankIndex + 1].ToString("N0");
                     CurrentRateXP.text = PlayerPrefsX.GetInt("XP").ToString("N0");
-                    CurrentRateNumber.text = (i + 1).ToString();
+                    CurrentRateNumber.text = (rankIndex + 1).ToString();
 
-                    ProgressBar.maxValue = RateXps[i + 1];
-                    ProgressBar.minValue = RateXps[i];
+                    ProgressBar.maxValue = RateXps[rankIndex + 1];
+                    ProgressBar.minValue = RateXps[rankIndex];
                     ProgressBar.value = PlayerPrefsX.GetInt("XP");
-                    CurrentRateTitle.text = RateTitles[i];
-                    CurrentRateImage.GetComponent<Image>().sprite = RateIcons[i];
+                    CurrentRateTitle.text = RateTitles[rankIndex];
+                    CurrentRateImage.GetComponent<Image>().sprite = RateIcons[rankIndex];
                 }
             }
             // Row fields are set before the Instantiate at the end of this block, so each row is
-            // built with the values for this i.
+            // built with the values for this rankIndex.
             if (!InRace)
             {
-                RateTitle.text = RateTitles[i];
-                RateNumber.text = (i + 1).ToString();
-                RateImage.GetComponent<Image>().sprite = RateIcons[i];
-                RateXp.text = RateXps[i].ToString("N0");
+                RateTitle.text = RateTitles[rankIndex];
+                RateNumber.text = (rankIndex + 1).ToString();
+                RateImage.GetComponent<Image>().sprite = RateIcons[rankIndex];
+                RateXp.text = RateXps[rankIndex].ToString("N0");
 
-                if (PlayerPrefsX.GetInt("XP") >= RateXps[i])
+                if (PlayerPrefsX.GetInt("XP") >= RateXps[rankIndex])
                 {
                     BackGround.GetComponent<Image>().color = BackReachedColor;
                     BackNumber.GetComponent<Image>().color = NumberReachedColor;
@@ -100,60 +101,58 @@ public class ProfileDrivingRate : MonoBehaviour
                 }
 
 
-                // This local i hides the field; the checks after this loop use the field, which is
-                // the rank index.
                 for (int i = 0; i < Rewards.Length; i++)
                 {
                     Rewards[i].SetActive(false);
                 }
 
-                // Reset for every row, so only the row whose i matches carries a reward or claim
-                // button.
+                // Reset for every row, so only the row whose rankIndex matches carries a reward or
+                // claim button.
                 PrefabBtn04.SetActive(false);
                 PrefabBtn05.SetActive(false);
                 PrefabBtn06.SetActive(false);
 
-                if (i == 3)
+                if (rankIndex == 3)
                 {
                     Rewards[0].SetActive(true);
                 }
-                else if (i == 5)
+                else if (rankIndex == 5)
                 {
                     Rewards[1].SetActive(true);
                 }
-                else if (i == 6)
+                else if (rankIndex == 6)
                 {
                     Rewards[2].SetActive(true);
                     // Claim buttons are keyed by "rate" + 4, 6 and 5 for ranks 6, 8 and 10. They
                     // appear only when unclaimed and the rank's XP is reached.
-                    if (PlayerPrefsX.GetInt("rate" + 4) == 0 && PlayerPrefsX.GetInt("XP") >= RateXps[i])
+                    if (PlayerPrefsX.GetInt("rate" + 4) == 0 && PlayerPrefsX.GetInt("XP") >= RateXps[rankIndex])
                     {
                         PrefabBtn04.SetActive(true);
                     }
                 }
-                else if (i == 8)
+                else if (rankIndex == 8)
                 {
                     Rewards[3].SetActive(true);
-                    if (PlayerPrefsX.GetInt("rate" + 6) == 0 && PlayerPrefsX.GetInt("XP") >= RateXps[i])
+                    if (PlayerPrefsX.GetInt("rate" + 6) == 0 && PlayerPrefsX.GetInt("XP") >= RateXps[rankIndex])
                     {
                         PrefabBtn06.SetActive(true);
                     }
                 }
-                else if (i == 10)
+                else if (rankIndex == 10)
                 {
                     Rewards[4].SetActive(true);
-                    if (PlayerPrefsX.GetInt("rate" + 5) == 0 && PlayerPrefsX.GetInt("XP") >= RateXps[i])
+                    if (PlayerPrefsX.GetInt("rate" + 5) == 0 && PlayerPrefsX.GetInt("XP") >= RateXps[rankIndex])
                     {
                         PrefabBtn05.SetActive(true);
                     }
                 }
-                else if (i == 12)
+                else if (rankIndex == 12)
                 {
                     Rewards[5].SetActive(true);
                 }
 
-                // Rows step 75 down from 40 below the content, so i = 2 is placed 190 below.
-                Instantiate(DrivingRatePrefab, new Vector2(DrivingRateContent.transform.position.x, DrivingRateContent.transform.position.y - (i * 75) - 40), Quaternion.identity, DrivingRateContent.transform);
+                // Rows step 75 down from 40 below the content, so rankIndex 2 is placed 190 below.
+                Instantiate(DrivingRatePrefab, new Vector2(DrivingRateContent.transform.position.x, DrivingRateContent.transform.position.y - (rankIndex * 75) - 40), Quaternion.identity, DrivingRateContent.transform);
             }
             
         }

@@ -113,7 +113,7 @@ public class StatManagerSingle : MonoBehaviour
         CurrentStatText.text = CurrentStat.ToString("N0");
         NextStarLevel.text = StarLevels[0].ToString(CultureInfo.InvariantCulture);
         int i;
-        float temp = StarLevels[0];
+        float target = StarLevels[0];
         // Each star lights when its threshold is met, and the target moves to the next threshold.
         // For example, with levels 10, 50, 100 and a stat of 60, two stars light and the target is
         // 100. Once every star is lit, the target stays at the last level.
@@ -126,19 +126,19 @@ public class StatManagerSingle : MonoBehaviour
                 if (i < Star.Length - 1)
                 {
                     NextStarLevel.text = (StarLevels[i + 1]).ToString("N0");
-                    temp = StarLevels[i + 1];
+                    target = StarLevels[i + 1];
                 }
                 else
                 {
                     NextStarLevel.text = StarLevels[i].ToString("N0");
-                    temp = StarLevels[i];
+                    target = StarLevels[i];
                 }
             }
         }
 
         // The slider runs from its minimum to the next target, so it fills up as the stat
         // approaches that tier.
-        StatSlider.GetComponent<Slider>().maxValue = temp;
+        StatSlider.GetComponent<Slider>().maxValue = target;
         StatSlider.GetComponent<Slider>().value = CurrentStat;
         StatSlider.SetActive(true);
     }

@@ -64,15 +64,15 @@ namespace Utils
             Dictionary<string, Tuple<object, PrefType>> playerPrefs = new Dictionary<string, Tuple<object, PrefType>>();
 
             // Each line is read as "key type ...", with words separated by spaces.
-            string[] jsonLogDatas = allPrefStrings.Split(new string[] { Environment.NewLine },
+            string[] prefLines = allPrefStrings.Split(new string[] { Environment.NewLine },
                 StringSplitOptions.None);
-            foreach (string jsonLogData in jsonLogDatas)
+            foreach (string prefLine in prefLines)
             {
                 // A line with fewer than two words throws on words[1] and is skipped. So is a
                 // repeated key, because Dictionary.Add throws.
                 try
                 {
-                    string[] words = jsonLogData.Split(' ');
+                    string[] words = prefLine.Split(' ');
                     string key = words[0];
                     string type = words[1];
                     string sValue = "";
