@@ -68,8 +68,7 @@ public class PoliceCar_Controller : MonoBehaviour
                 if (transform.position.z < PlayerCar.transform.position.z + 4)
                 {
                     LookAtMode.transform.position = new Vector3(0f, 0.75f, PlayerCar.transform.position.z + 200f);
-                    Transform LookTarget = LookAtMode.transform;
-                    transform.LookAt(LookTarget);
+                    transform.LookAt(LookAtMode.transform);
 
                     // Targets a point 4.3 units to the other side of the player. A player at x = 2
                     // gives a target x of -2.3.

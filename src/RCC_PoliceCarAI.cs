@@ -300,9 +300,9 @@ public class RCC_PoliceCarAI : MonoBehaviour
     /// Hitting a layer 8 object steers toward the player's X, brakes and freezes the Rigidbody.
     /// Update unfreezes it once the car is 30 units behind.
     /// </summary>
-    void OnCollisionEnter(Collision Cars)
+    void OnCollisionEnter(Collision collision)
     {
-        if (Cars.gameObject.layer == 8)
+        if (collision.gameObject.layer == 8)
         {
             CrashTraffic();
             GetComponent<Rigidbody>().isKinematic = true;
